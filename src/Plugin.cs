@@ -4,6 +4,8 @@ using Il2CppScheduleOne.PlayerScripts;
 using Il2CppScheduleOne.Vehicles;
 using UnityEngine;
 
+[assembly: MelonInfo(typeof(FuelMod.Plugin), "Fuel Mod", "1.0.0", "FuelMod developers")]
+
 namespace FuelMod;
 
 public sealed class Plugin : MelonMod
