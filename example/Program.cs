@@ -16,7 +16,7 @@ while (Console.ReadLine() is { } line)
     LandVehicle? car = null;
     if (parts[0] != "-" && !cars.TryGetValue(parts[0], out car)) cars[parts[0]] = car = new LandVehicle();
     player.CurrentVehicle = car;
-    if (car != null) car.Speed_Kmh = float.Parse(parts[1]);
+    car?.Speed_Kmh = float.Parse(parts[1]);
     Time.deltaTime = float.Parse(parts[2]);
     Input.KeyDown = line.EndsWith(" R") ? KeyCode.R : null;
     mod.OnUpdate();
